@@ -2,7 +2,7 @@
 // VPGravity, Channel): a data bus the input script writes to, and a plain kinematic car.
 // Throttle speeds it up in the gear's direction (gear -1 is reverse), brake and handbrake slow it
 // to a stop, steer turns it in proportion to speed. It reports its forward speed in mm/s on
-// vehicle channel slot 0 and its gear on slot 9, and what a short ray down under each corner hits.
+// vehicle channel slot 0 and its gear on slot 9, and what a short ray down under each corner stands on (triggers aside).
 using UnityEngine;
 
 public static class Channel
@@ -53,7 +53,7 @@ public class VPVehicleBase : MonoBehaviour
         float[] corners = { -0.8f, 1.5f, 0.8f, 1.5f, -0.8f, -1.5f, 0.8f, -1.5f };
         for (int i = 0; i < 4; i++)
         {
-            Physics.Raycast(transform.TransformPoint(new Vector3(corners[2 * i], 0.5f, corners[2 * i + 1])), -Vector3.up, out RaycastHit hit, 3f);
+            Physics.Raycast(transform.TransformPoint(new Vector3(corners[2 * i], 0.5f, corners[2 * i + 1])), -Vector3.up, out RaycastHit hit, 3f, -1, QueryTriggerInteraction.Ignore);
             wheelsState[i].hit = hit;
         }
     }

@@ -48,6 +48,8 @@ namespace UnityEngine
         public float distance { get; internal set; }
     }
 
+    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
+
     public static class Physics
     {
         static readonly HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
@@ -58,14 +60,18 @@ namespace UnityEngine
         internal static void Clear() => touching.Clear();
 
         /// <summary>The nearest box the ray meets within the distance; a box that holds the origin is skipped.</summary>
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) =>
+            Raycast(origin, direction, out hitInfo, maxDistance, -1, QueryTriggerInteraction.Collide);
+
+        /// <summary>Layers are not kept here, so the mask is not read.</summary>
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction triggers)
         {
             hitInfo = default;
             Vector3 d = direction.normalized;
             float best = maxDistance;
             foreach (BoxCollider box in Boxes())
             {
-                if (box.Holds(origin)) continue;
+                if (box.Holds(origin) || (box.isTrigger && triggers == QueryTriggerInteraction.Ignore)) continue;
                 float near = 0, far = float.MaxValue;
                 if (!Slab(origin.x, d.x, box.Min.x, box.Max.x, ref near, ref far)
                     || !Slab(origin.y, d.y, box.Min.y, box.Max.y, ref near, ref far)

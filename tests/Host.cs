@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-static class Play
+static class Host
 {
     /// <summary>A fresh install with the Menu scene loaded and its first frame run.</summary>
     public static MenuManager Menu()
@@ -21,6 +21,23 @@ static class Play
     public static GameObject Find(string name) => Player.SceneObjects.First(o => o.name == name);
 
     public static string Text(string name) => Find(name).GetComponent<Text>().text;
+
+    /// <summary>The scene object at a path from its root, inactive ones too ("MainMenuCanvas/Middle/Lock").</summary>
+    public static GameObject At(string path)
+    {
+        string[] parts = path.Split('/');
+        Transform t = Player.SceneObjects.First(o => o.transform.parent == null && o.name == parts[0]).transform;
+        foreach (string part in parts.Skip(1)) t = t.FindChild(part);
+        return t.gameObject;
+    }
+
+    /// <summary>Loads the Menu scene again without a reset (the save kept) and runs its first frame.</summary>
+    public static MenuManager Reload()
+    {
+        Player.LoadScene("Menu");
+        Player.RunFrames(1);
+        return Object.FindObjectOfType<MenuManager>();
+    }
 
     public static void Click(string name)
     {
