@@ -235,10 +235,6 @@ public partial class MenuManager : MonoBehaviour
             Debug.Log("Already Inited");
         }
 
-        // Runs after the first-launch branch, so on every menu load this value replaces whatever
-        // the setup or an earlier session saved.
-        PlayerPrefs.SetInt("Control", 1);
-
         Debug.Log("Init value is: " + PlayerPrefs.GetInt("Inited"));
 
         // The Range attribute only limits the values set in the inspector, not what code assigns.
