@@ -97,6 +97,9 @@ static class Program
 
     static string Colour(Color c) => string.Format(CultureInfo.InvariantCulture, "rgba({0:0.##},{1:0.##},{2:0.##},{3:0.##})", c.r, c.g, c.b, c.a);
 
+    // A bar shows how full it is by its scale.
+    static string Scale(Vector3 s) => s.x == 1 && s.y == 1 ? "" : string.Format(CultureInfo.InvariantCulture, " scale {0:0.##},{1:0.##}", s.x, s.y);
+
     // Each active object that shows something: texts, sprites and colours, slider values,
     // canvas-group alpha, painted materials, lit lights and the live camera.
     static void Screen()
@@ -106,7 +109,7 @@ static class Program
             var shown = o.GetComponents<Component>().Select(c => c switch
             {
                 Text t when t.enabled => $"text \"{t.text.Replace("\n", "\\n")}\" {Colour(t.color)}" + (t.FadedAlpha < 1 ? $" faded {t.FadedAlpha:0.##}" : ""),
-                Image i when i.enabled => (i.sprite != null ? "sprite " + i.sprite.name : "image") + " " + Colour(i.color),
+                Image i when i.enabled => (i.sprite != null ? "sprite " + i.sprite.name : "image") + " " + Colour(i.color) + Scale(o.transform.localScale),
                 Slider s => "slider " + s.value.ToString("0.##", CultureInfo.InvariantCulture),
                 CanvasGroup g => "alpha " + g.alpha.ToString("0.##", CultureInfo.InvariantCulture),
                 Renderer r when r.enabled && r.materials.Any(m => m.name != "default") =>
