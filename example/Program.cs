@@ -101,7 +101,7 @@ static class Program
     static string Scale(Vector3 s) => s.x == 1 && s.y == 1 ? "" : string.Format(CultureInfo.InvariantCulture, " scale {0:0.##},{1:0.##}", s.x, s.y);
 
     // Each active object that shows something: texts, sprites and colours, slider values,
-    // canvas-group alpha, painted materials, lit lights and the live camera.
+    // canvas-group alpha, painted materials, lit lights, the live camera and the car.
     static void Screen()
     {
         foreach (GameObject o in Player.SceneObjects.Where(o => o.activeInHierarchy))
@@ -117,6 +117,7 @@ static class Program
                 Button b when b.enabled => "button",
                 LensFlare f when f.enabled => "lit",
                 Camera cam when cam.enabled => "camera",
+                VPVehicleBase car => $"car at {car.transform.position} heading {car.transform.eulerAngles.y:0}",
                 _ => null,
             }).Where(s => s != null).ToList();
             if (shown.Count > 0) Console.WriteLine(Path(o.transform) + ": " + string.Join("; ", shown));
