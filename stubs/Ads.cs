@@ -10,7 +10,10 @@ public static class GoogleMobileAd
     public static event Action OnInterstitialLoaded;
     public static event Action OnInterstitialOpened;
     public static event Action OnInterstitialClosed;
+    // Loading never fails here; the event exists for the scripts that listen to it.
+#pragma warning disable CS0067
     public static event Action OnInterstitialFailedLoading;
+#pragma warning restore CS0067
 
     public static void Init() { }
 
@@ -24,9 +27,6 @@ public static class GoogleMobileAd
         OnInterstitialOpened?.Invoke();
         OnInterstitialClosed?.Invoke();
     }
-
-    // Loading never fails here; the event exists for the scripts that listen to it.
-    static void FailLoading() => OnInterstitialFailedLoading?.Invoke();
 }
 
 public class GoogleMobileAdBanner

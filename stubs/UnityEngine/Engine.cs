@@ -106,7 +106,6 @@ namespace UnityEngine
         // Blank clips never end, so a played source stays playing.
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
     public class Renderer : Behaviour

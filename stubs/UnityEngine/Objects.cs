@@ -17,7 +17,6 @@ namespace UnityEngine
         public static Object Instantiate(Object original) => Player.Instantiate((GameObject)original, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
             Player.Instantiate((GameObject)original, t => { t.position = position; t.rotation = rotation; });
-        public static void Destroy(Object obj) => Player.Destroy(obj);
         public static Object FindObjectOfType(Type type) => Player.FindObjectOfType(type);
         public static T FindObjectOfType<T>() where T : Object => (T)Player.FindObjectOfType(typeof(T));
 
@@ -176,8 +175,6 @@ namespace UnityEngine
             newParent.children.Add(this);
         }
 
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public Transform FindChild(string name) => children.FirstOrDefault(c => c.name == name);
 
         Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
@@ -197,7 +194,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 forward => rotation * Vector3.forward;
-        public Vector3 right => rotation * Vector3.right;
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
 

@@ -10,7 +10,7 @@ namespace UnityEngine.Events
 
     public class UnityEvent
     {
-        List<UnityAction> listeners = new List<UnityAction>();
+        readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
