@@ -24,7 +24,7 @@ static class Program
             switch (w[0])
             {
                 case "click":
-                    Button button = Active(w[1])?.GetComponent<Button>();
+                    Button button = GameObject.Find(w[1])?.GetComponent<Button>();
                     if (button == null) Console.WriteLine("no active button " + w[1]);
                     else button.onClick.Invoke();
                     break;
@@ -59,8 +59,6 @@ static class Program
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
-    static GameObject Active(string name) => Player.SceneObjects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
-
     static void Call(string target, int? argument)
     {
         string[] parts = target.Split('.');
@@ -77,7 +75,7 @@ static class Program
 
     static void Pointer(string name, string phase, Vector2 position)
     {
-        EventTrigger trigger = Active(name)?.GetComponent<EventTrigger>();
+        EventTrigger trigger = GameObject.Find(name)?.GetComponent<EventTrigger>();
         if (trigger == null)
         {
             Console.WriteLine("no active touch area " + name);

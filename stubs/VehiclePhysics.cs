@@ -42,7 +42,7 @@ public class VPVehicleBase : MonoBehaviour
         int gear = input[5];
         speed = Mathf.Clamp(speed + (gear == -1 ? -1 : 1) * input[1] / 10000f * Acceleration * dt, -TopSpeed, TopSpeed);
         float slowing = (input[2] + input[3]) / 10000f * Braking * dt;
-        speed = Mathf.Abs(speed) <= slowing ? 0 : speed - Mathf.Clamp(speed, -1, 1) / Mathf.Abs(Mathf.Clamp(speed, -1, 1)) * slowing;
+        speed = Mathf.Abs(speed) <= slowing ? 0 : speed - System.Math.Sign(speed) * slowing;
 
         float travel = speed * dt;
         transform.rotation = transform.rotation * Quaternion.Euler(0, input[0] / 10000f * TurnPerMetre * travel, 0);
