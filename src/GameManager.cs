@@ -3531,6 +3531,7 @@ public class GameManager : MonoBehaviour
 	private void SetupListeners()
 	{
 		eventTrigger = steeringWheel.gameObject.GetComponent<EventTrigger>();
+		eventTrigger.delegates.Clear();
 		//PointDown
 		EventTrigger.TriggerEvent triggerPointerDown = new EventTrigger.TriggerEvent();
 		triggerPointerDown.AddListener((data) =>
@@ -3567,6 +3568,14 @@ public class GameManager : MonoBehaviour
 		banner.Hide();
 		banner = null;
 		
+	}
+
+	private void OnDestroy()
+	{
+		GoogleMobileAd.OnInterstitialLoaded -= OnInterstitialsLoaded;
+		GoogleMobileAd.OnInterstitialClosed -= OnInterstitialsClosed;
+		GoogleMobileAd.OnInterstitialOpened -= OnInterstitialsOpened;
+		GoogleMobileAd.OnInterstitialFailedLoading -= InterFailed;
 	}
 
 

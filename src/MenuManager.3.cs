@@ -186,7 +186,7 @@ public partial class MenuManager : MonoBehaviour {
 		
 	void UpdateOilSprites()
 	{
-		if (PlayerPrefs.GetInt ("Oil") < 99) 
+		if (PlayerPrefs.GetInt ("Oil") < 100) 
 		{
 			int oilRefill = (100 - PlayerPrefs.GetInt ("Oil")) * 3;
 			fuelText.text = " + " + oilRefill.ToString ();
@@ -373,7 +373,7 @@ public partial class MenuManager : MonoBehaviour {
 			} 
 			else 
 			{
-				if (PlayerPrefs.GetInt ("Coin") > 1000) 
+				if (PlayerPrefs.GetInt ("Coin") >= 1000) 
 				{
 					Client.SendEventHit ("Car Buy", "Car2", string.Empty, 0);
 					lockImage.SetActive (false);
@@ -398,7 +398,7 @@ public partial class MenuManager : MonoBehaviour {
 			} 
 			else 
 			{
-				if (PlayerPrefs.GetInt ("Coin") > 2000) 
+				if (PlayerPrefs.GetInt ("Coin") >= 2000) 
 				{
 					Client.SendEventHit ("Car Buy", "Car3", string.Empty, 0);
 					lockImage.SetActive (false);
@@ -423,7 +423,7 @@ public partial class MenuManager : MonoBehaviour {
 			} 
 			else 
 			{
-				if (PlayerPrefs.GetInt ("Coin") > 3000) 
+				if (PlayerPrefs.GetInt ("Coin") >= 3000) 
 				{
 					Client.SendEventHit ("Car Buy", "Car4", string.Empty, 0);
 					lockImage.SetActive (false);
@@ -448,7 +448,7 @@ public partial class MenuManager : MonoBehaviour {
 			} 
 			else 
 			{
-				if (PlayerPrefs.GetInt ("Coin") > 4000) 
+				if (PlayerPrefs.GetInt ("Coin") >= 4000) 
 				{
 					Client.SendEventHit ("Car Buy", "Car5", string.Empty, 0);
 					lockImage.SetActive (false);

@@ -536,7 +536,7 @@ public partial class MenuManager : MonoBehaviour {
         switch (PlayerPrefs.GetInt("CarToShow"))
         {
             case 1:
-                if (PlayerPrefs.GetInt("Car1Duration") < 99)
+                if (PlayerPrefs.GetInt("Car1Duration") < 100)
                 {
                     serviceText.text = " + " + ((100 - PlayerPrefs.GetInt("Car1Duration")) * 3);
                 }
@@ -557,7 +557,7 @@ public partial class MenuManager : MonoBehaviour {
                 }
                 break;
             case 2:
-                if (PlayerPrefs.GetInt("Car2Duration") < 99)
+                if (PlayerPrefs.GetInt("Car2Duration") < 100)
                 {
                     serviceText.text = " + " + ((100 - PlayerPrefs.GetInt("Car2Duration")) * 3);
                 }
@@ -578,7 +578,7 @@ public partial class MenuManager : MonoBehaviour {
                 }
                 break;
             case 3:
-                if (PlayerPrefs.GetInt("Car3Duration") < 99)
+                if (PlayerPrefs.GetInt("Car3Duration") < 100)
                 {
                     serviceText.text = " + " + ((100 - PlayerPrefs.GetInt("Car3Duration")) * 3);
                 }
@@ -599,7 +599,7 @@ public partial class MenuManager : MonoBehaviour {
                 }
                 break;
             case 4:
-                if (PlayerPrefs.GetInt("Car4Duration") < 99)
+                if (PlayerPrefs.GetInt("Car4Duration") < 100)
                 {
                     serviceText.text = " + " + ((100 - PlayerPrefs.GetInt("Car4Duration")) * 3);
                 }
@@ -620,7 +620,7 @@ public partial class MenuManager : MonoBehaviour {
                 }
                 break;
             case 5:
-                if (PlayerPrefs.GetInt("Car5Duration") < 99)
+                if (PlayerPrefs.GetInt("Car5Duration") < 100)
                 {
                     serviceText.text = " + " + ((100 - PlayerPrefs.GetInt("Car5Duration")) * 3);
                 }
@@ -863,7 +863,7 @@ public partial class MenuManager : MonoBehaviour {
     {
         PlayClick();
 
-        menuState = MenuManager.MenuStates.Level_1_10;
+        menuState = MenuManager.MenuStates.Level_11_20;
         CheckMenuState();
         Debug.Log("Level 21-30 Back Pressed");
     }

@@ -209,6 +209,11 @@ public partial class MenuManager : MonoBehaviour
         AudioListener.volume = 0;
     }
 
+    void OnDestroy()
+    {
+        GoogleMobileAd.OnInterstitialLoaded -= this.OnInterstitialLoaded;
+    }
+
     void Awake()
     {
         // Frees assets no longer referenced, such as those left over from a scene that just

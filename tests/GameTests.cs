@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -27,6 +28,8 @@ public class GameTests
     static bool Lit(string light) => Host.At("Car1(Clone)/Lights/" + light).GetComponent<LensFlare>().enabled;
     static int[] Input(GameManager gm) => gm.car.GetComponent<VPVehicleBase>().data.Get(Channel.Input);
     static float Speed(GameManager gm) => gm.car.GetComponent<VPVehicleBase>().data.Get(Channel.Vehicle, 0) / 1000f;
+    static int AdListeners(string adEvent) =>
+        (typeof(GoogleMobileAd).GetField(adEvent, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) as System.Delegate)?.GetInvocationList().Length ?? 0;
     static float Alpha(string path) => Host.At(path).GetComponent<CanvasGroup>().alpha;
     static string Active(params string[] paths) => string.Join(",", paths.Where(On));
     static readonly string[] Cameras =
@@ -320,19 +323,21 @@ public class GameTests
     [Fact]
     public void PauseAndResume()
     {
-        Game();
+        GameManager gm = Game();
         Host.Click("Pause");
         Assert.True(On("Canvas/PauseMenu") && !On("Canvas/HUD") && !On("Canvas/Control1") && !On("Canvas/LevelInfo2"));
         Assert.Equal(0.01f, Time.timeScale);
         Host.Click("Resume");
         Assert.True(!On("Canvas/PauseMenu") && On("Canvas/HUD") && On("Canvas/Control1"));
         Assert.Equal(1, Time.timeScale);
+        Assert.Equal(3, gm.steeringWheel.GetComponent<EventTrigger>().delegates.Count);
     }
 
     [Fact]
     public void RetryReloadsTheGameAfterASecond()
     {
         GameManager gm = Game();
+        int closedListeners = AdListeners("OnInterstitialClosed");
         Host.Click("Pause");
         Host.Click("Retry");
         Assert.True(On("Loading"));
@@ -343,6 +348,7 @@ public class GameTests
         Assert.Equal("Game", Player.SceneName);
         Assert.NotSame(gm, Object.FindObjectOfType<GameManager>());
         Assert.Equal("Level 1", Host.Text("LevelInfo"));
+        Assert.Equal(closedListeners, AdListeners("OnInterstitialClosed"));
     }
 
     [Theory]

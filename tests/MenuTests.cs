@@ -62,8 +62,7 @@ public class MenuTests
         menu.Level_11_20_Forward();
         Assert.True(On("Levels_21_25") && !On("Levels_11_20"));
         menu.Level_21_30_Back();
-        Assert.True(On("Levels_1_10") && !On("Levels_21_25"));
-        menu.Level_1_10_Forward();
+        Assert.True(On("Levels_11_20") && !On("Levels_21_25"));
         menu.Level_11_20_Back();
         Assert.True(On("Levels_1_10") && !On("Levels_11_20"));
         menu.Level_1_10_Back();
@@ -126,14 +125,14 @@ public class MenuTests
     }
 
     [Fact]
-    public void BuyCarWithMoreCoinsThanThePrice()
+    public void BuyCarWithItsPrice()
     {
-        MenuManager menu = MenuWith(("Coin", 1001));
+        MenuManager menu = MenuWith(("Coin", 1000));
         menu.RightCar();
         menu.BuyCar();
         Assert.Equal(1, PlayerPrefs.GetInt("Car2"));
         Assert.Equal(2, PlayerPrefs.GetInt("ChosenCar"));
-        Assert.Equal("1", Txt("MainMenuCanvas/Coins/Text"));
+        Assert.Equal("0", Txt("MainMenuCanvas/Coins/Text"));
         Assert.False(On("MainMenuCanvas/Middle/Lock") || On("MainMenuCanvas/Middle/Buy"));
         Assert.True(On("MainMenuCanvas/Middle/Acquired"));
     }
@@ -272,13 +271,13 @@ public class MenuTests
     }
 
     [Fact]
-    public void CarNeedsMoreCoinsThanItsPrice()
+    public void CarIsRefusedShortOfItsPrice()
     {
-        MenuManager menu = MenuWith(("Coin", 1000));
+        MenuManager menu = MenuWith(("Coin", 999));
         menu.RightCar();
         menu.BuyCar();
         Assert.Equal(0, PlayerPrefs.GetInt("Car2"));
-        Assert.Equal(1000, PlayerPrefs.GetInt("Coin"));
+        Assert.Equal(999, PlayerPrefs.GetInt("Coin"));
         Assert.Equal(1, PlayerPrefs.GetInt("ChosenCar"));
         Assert.Equal(NoCoin, Message);
     }
