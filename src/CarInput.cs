@@ -60,7 +60,7 @@ public class CarInput : MonoBehaviour
 		
 		m_vehicle = GetComponent <VPVehicleBase>();
 		if (m_vehicle == null) {
-			Debug.LogError ("VPAudio requires a VPVehicleBase-derived component such as VPVehicleController");
+			Debug.LogError ("CarInput requires a VPVehicleBase-derived component such as VPVehicleController");
 			enabled = false;
 			return;
 		} 
@@ -72,23 +72,23 @@ public class CarInput : MonoBehaviour
 	
 	void FixedUpdate ()
 	{
-		bool shiftPressed = Input.GetKey (KeyCode.LeftControl) ||
+		bool controlPressed = Input.GetKey (KeyCode.LeftControl) ||
 					Input.GetKey (KeyCode.RightControl);
 		
 
 		int[] input = m_vehicle.data.Get(InputChannel);
-		int[] localVelocity = m_vehicle.data.Get(VehicleChannel); 
+		int[] vehicleData = m_vehicle.data.Get(VehicleChannel); 
 		int[] inputsInt = m_vehicle.data.Get(ControlsChannel);
 		
-		float velZ = localVelocity[0]/1000.0f;	
+		float velZ = vehicleData[0]/1000.0f;	
 		int ignite = m_vehicle.data.Get(InputChannel, InputIgnition);
 		bool canControlCar = true;
 		if (gasPressed) {
-			if(velZ <-0.01f && localVelocity[9] >=0 ){
+			if(velZ <-0.01f && vehicleData[9] >=0 ){
 				brakeInput = 1;
 				throttleInput = 0;
 				
-			}else if(velZ > 0.01f && localVelocity[9] < 0){
+			}else if(velZ > 0.01f && vehicleData[9] < 0){
 				brakeInput = 1;
 				throttleInput = 0;
 				
@@ -129,7 +129,7 @@ public class CarInput : MonoBehaviour
 			// It is up to you how to implement the ignition switch, clutch, gear selection.
 			// I have implemented a simple automatic ignition and released button on
 			// parking so people can enjoy the vehicle without much hassling.
-			if (!shiftPressed)
+			if (!controlPressed)
 			{
 				switch(ignite)
 				{

@@ -216,7 +216,7 @@ public class GameLogic : MonoBehaviour {
 			audioSource.Play ();
 			manager.UpdateHitCountHud ();
 			other.gameObject.tag = "hitted";
-			StartCoroutine(MyFunction(other.transform,1f));
+			StartCoroutine(RestoreAccidentTag(other.transform,1f));
 		}else{
 			if(other.gameObject.transform.parent != null && other.gameObject.transform.parent.tag != null && other.gameObject.transform.parent.tag == "Accident"){
 				UpdateDamage ();
@@ -229,13 +229,13 @@ public class GameLogic : MonoBehaviour {
 				audioSource.Play ();
 				manager.UpdateHitCountHud ();
 				other.gameObject.transform.parent.tag = "hitted";
-				StartCoroutine(MyFunction(other.transform.parent,1f));
+				StartCoroutine(RestoreAccidentTag(other.transform.parent,1f));
 			}
 		}
 		
 	}
 	
-	IEnumerator MyFunction(Transform toRecover, float delayTime){
+	IEnumerator RestoreAccidentTag(Transform toRecover, float delayTime){
 		
 		// to recover collider tag
 		yield return new WaitForSeconds (delayTime);

@@ -1199,29 +1199,29 @@ public class GameManager : MonoBehaviour
 
 	private void UpdateWinDamage(){
 
-		int currenHealt = 0;
+		int currentHealth = 0;
 
 		switch(chosenCar){
 		case 1:
-			currenHealt = PlayerPrefs.GetInt("Car1Duration");
+			currentHealth = PlayerPrefs.GetInt("Car1Duration");
 			break;
 		case 2:
-			currenHealt = PlayerPrefs.GetInt("Car2Duration");
+			currentHealth = PlayerPrefs.GetInt("Car2Duration");
 			break;
 		case 3:
-			currenHealt = PlayerPrefs.GetInt("Car3Duration");
+			currentHealth = PlayerPrefs.GetInt("Car3Duration");
 			break;
 		case 4:
-			currenHealt = PlayerPrefs.GetInt("Car4Duration");
+			currentHealth = PlayerPrefs.GetInt("Car4Duration");
 			break;
 		case 5:
-			currenHealt = PlayerPrefs.GetInt("Car5Duration");
+			currentHealth = PlayerPrefs.GetInt("Car5Duration");
 			break;
 		default:
-			currenHealt = 0;
+			currentHealth = 0;
 			break;
 		}
-		switch (currenHealt) {
+		switch (currentHealth) {
 		case 100:
 			damageBar_w.GetComponent<Image> ().transform.localScale = new Vector3 (1f, 1, 1);
 			break;
@@ -2445,30 +2445,30 @@ public class GameManager : MonoBehaviour
 
 	public void UpdateInGameDamageBar()
 	{
-		int currenHealt = 0;
+		int currentHealth = 0;
 
 		switch(PlayerPrefs.GetInt("ChosenCar")){
 		case 1:
-			currenHealt = PlayerPrefs.GetInt("Car1Duration");
+			currentHealth = PlayerPrefs.GetInt("Car1Duration");
 			break;
 		case 2:
-			currenHealt = PlayerPrefs.GetInt("Car2Duration");
+			currentHealth = PlayerPrefs.GetInt("Car2Duration");
 			break;
 		case 3:
-			currenHealt = PlayerPrefs.GetInt("Car3Duration");
+			currentHealth = PlayerPrefs.GetInt("Car3Duration");
 			break;
 		case 4:
-			currenHealt = PlayerPrefs.GetInt("Car4Duration");
+			currentHealth = PlayerPrefs.GetInt("Car4Duration");
 			break;
 		case 5:
-			currenHealt = PlayerPrefs.GetInt("Car5Duration");
+			currentHealth = PlayerPrefs.GetInt("Car5Duration");
 			break;
 		default:
-			currenHealt = 0;
+			currentHealth = 0;
 			break;
 		}
 
-		switch (currenHealt)
+		switch (currentHealth)
 		{
 		case 100:
 			inGameDamageBar.transform.localScale = new Vector3(1, 1, 1);
@@ -2596,21 +2596,21 @@ public class GameManager : MonoBehaviour
 		gasImage3 = control3.transform.FindChild("Gas").GetComponent<Image>();
 		brakeImage3 = control3.transform.FindChild("Brake").GetComponent<Image>();
 
-		//Contorl4
+		//Control4
 		control4 = GameObject.FindGameObjectWithTag("Control4");
 		gearImage4 = control4.transform.FindChild("Gear").GetComponent<Image>();
 		handbrakeImage4 = control4.transform.FindChild("Handbrake").GetComponent<Image>();
 		gasImage4 = control4.transform.FindChild("Gas").GetComponent<Image>();
 		brakeImage4 = control4.transform.FindChild("Brake").GetComponent<Image>();
 
-		//Contorl5
+		//Control5
 		control5 = GameObject.FindGameObjectWithTag("Control5");
 		gearImage5 = control5.transform.FindChild("Gear").GetComponent<Image>();
 		handbrakeImage5= control5.transform.FindChild("Handbrake").GetComponent<Image>();
 		gasImage5 = control5.transform.FindChild("Gas").GetComponent<Image>();
 		brakeImage5 = control5.transform.FindChild("Brake").GetComponent<Image>();
 
-		//Contorl6
+		//Control6
 		control6 = GameObject.FindGameObjectWithTag("Control6");
 		gearImage6 = control6.transform.FindChild("Gear").GetComponent<Image>();
 		handbrakeImage6 = control6.transform.FindChild("Handbrake").GetComponent<Image>();

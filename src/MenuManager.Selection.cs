@@ -847,7 +847,7 @@ public partial class MenuManager : MonoBehaviour {
 		
 		menuState = MenuManager.MenuStates.Level_1_10;
 		CheckMenuState();
-		Debug.Log("Level 1-10 Forward Pressed");
+		Debug.Log("Level 11-20 Back Pressed");
 	}
 
 	public void Level_11_20_Forward()
