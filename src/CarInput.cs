@@ -78,7 +78,6 @@ public class CarInput : MonoBehaviour
 
 		int[] input = m_vehicle.data.Get(InputChannel);
 		int[] vehicleData = m_vehicle.data.Get(VehicleChannel); 
-		int[] inputsInt = m_vehicle.data.Get(ControlsChannel);
 		
 		float velZ = vehicleData[0]/1000.0f;	
 		int ignite = m_vehicle.data.Get(InputChannel, InputIgnition);

@@ -6,7 +6,7 @@ public class DangerCheck : MonoBehaviour {
 	private AudioSource _audioSource;
 	
 	void Awake(){
-		gameManager = FindObjectOfType (typeof(GameManager)) as GameManager;
+		gameManager = FindObjectOfType<GameManager> ();
 		_audioSource = gameObject.AddComponent<AudioSource>();
 		_audioSource.playOnAwake = false;
 		_audioSource.loop = false;

@@ -169,8 +169,8 @@ public class GameLogic : MonoBehaviour {
 				
 				percentText_2D.text = "0%";
 			}else{
-				slider.value = parkingTime / 3f;
-				slider_2D.value = parkingTime / 3f;
+				slider.value = parkingTime / parkTime;
+				slider_2D.value = parkingTime / parkTime;
 				sliderFillImage.enabled = true;
 				sliderFillImage_2D.enabled = true;
 				percentText.text = (slider.value * 100).ToString("F1") + "%";

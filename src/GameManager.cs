@@ -387,7 +387,6 @@ public class GameManager : MonoBehaviour
 
 	private void InitLevel(){
 		GameObject levelPrefab =  Resources.Load<GameObject>("Levels/Level" +PlayerPrefs.GetInt ("LevelToOpen"));
-		int chosen = PlayerPrefs.GetInt ("LevelToOpen");
 		level = Instantiate(levelPrefab,levelPrefab.transform.position,levelPrefab.transform.rotation) as GameObject;
 			
 		carPos = level.transform.FindChild("StartPosition");
@@ -2776,7 +2775,6 @@ public class GameManager : MonoBehaviour
 	private void InstantiateCar(){
 		
 		// Instantiate Camera Rig
-		Vector3 carPosInitial = carPos.localEulerAngles;
 		Instantiate(Resources.Load<GameObject>("VPGravity"),  Vector3.zero, Quaternion.identity);
 		switch(PlayerPrefs.GetInt("ChosenCar")){
 		case 1:
@@ -3060,7 +3058,7 @@ public class GameManager : MonoBehaviour
 
 		steeringWheelGO = car.transform.FindChild("Body").FindChild("BodyMesh").FindChild("steeringWheel").gameObject;
 
-		carController = car.GetComponent(typeof(VPVehicleController)) as VPVehicleController;
+		carController = car.GetComponent<VPVehicleController>();
 		VPGravity.ConfigureRigidbodies();
 
 	}

@@ -118,8 +118,7 @@ public partial class MenuManager : MonoBehaviour {
 				//Start Refill
 				Client.SendEventHit ("Oil", "Damage " + (oilDamage / 3).ToString (), string.Empty, 0);
 				PlayPositive ();
-				int c = PlayerPrefs.GetInt ("Coin");
-				PlayerPrefs.SetInt ("Coin", c - oilDamage);
+				PlayerPrefs.SetInt ("Coin", PlayerPrefs.GetInt ("Coin") - oilDamage);
 				PlayerPrefs.SetInt ("Oil", 100);
 			} 
 			else 
@@ -229,8 +228,7 @@ public partial class MenuManager : MonoBehaviour {
 					Client.SendEventHit ("Repair", "Car1", "Damage " + (c1Damage / 3).ToString (), 0);
 					PlayPositive ();
 					PlayerPrefs.SetInt ("Car1Duration", 100);
-					int tC = PlayerPrefs.GetInt ("Coin");
-					PlayerPrefs.SetInt ("Coin", tC - c1Damage);
+					PlayerPrefs.SetInt ("Coin", PlayerPrefs.GetInt ("Coin") - c1Damage);
 				} 
 				else 
 				{
@@ -256,8 +254,7 @@ public partial class MenuManager : MonoBehaviour {
 					Client.SendEventHit ("Repair", "Car2", "Damage " + (c2Damage / 3).ToString (), 0);
 					PlayPositive ();
 					PlayerPrefs.SetInt ("Car2Duration", 100);
-					int tC = PlayerPrefs.GetInt ("Coin");
-					PlayerPrefs.SetInt ("Coin", tC - c2Damage);
+					PlayerPrefs.SetInt ("Coin", PlayerPrefs.GetInt ("Coin") - c2Damage);
 				} 
 				else 
 				{
@@ -283,8 +280,7 @@ public partial class MenuManager : MonoBehaviour {
 					Client.SendEventHit ("Repair", "Car3", "Damage " + (c3Damage / 3).ToString (), 0);
 					PlayPositive ();
 					PlayerPrefs.SetInt ("Car3Duration", 100);
-					int tC = PlayerPrefs.GetInt ("Coin");
-					PlayerPrefs.SetInt ("Coin", tC - c3Damage);
+					PlayerPrefs.SetInt ("Coin", PlayerPrefs.GetInt ("Coin") - c3Damage);
 				} 
 				else 
 				{
@@ -310,8 +306,7 @@ public partial class MenuManager : MonoBehaviour {
 					Client.SendEventHit ("Repair", "Car4", "Damage " + (c4Damage / 3).ToString (), 0);
 					PlayPositive ();
 					PlayerPrefs.SetInt ("Car4Duration", 100);
-					int tC = PlayerPrefs.GetInt ("Coin");
-					PlayerPrefs.SetInt ("Coin", tC - c4Damage);
+					PlayerPrefs.SetInt ("Coin", PlayerPrefs.GetInt ("Coin") - c4Damage);
 				} 
 				else 
 				{
@@ -337,8 +332,7 @@ public partial class MenuManager : MonoBehaviour {
 					Client.SendEventHit ("Repair", "Car5", "Damage " + (c5Damage / 3).ToString (), 0);
 					PlayPositive ();
 					PlayerPrefs.SetInt ("Car5Duration", 100);
-					int tC = PlayerPrefs.GetInt ("Coin");
-					PlayerPrefs.SetInt ("Coin", tC - c5Damage);
+					PlayerPrefs.SetInt ("Coin", PlayerPrefs.GetInt ("Coin") - c5Damage);
 				} 
 				else 
 				{
@@ -378,8 +372,7 @@ public partial class MenuManager : MonoBehaviour {
 					Client.SendEventHit ("Car Buy", "Car2", string.Empty, 0);
 					lockImage.SetActive (false);
 					PlayPositive ();
-					int c = PlayerPrefs.GetInt ("Coin");
-					PlayerPrefs.SetInt ("Coin", c - 1000);
+					PlayerPrefs.SetInt ("Coin", PlayerPrefs.GetInt ("Coin") - 1000);
 					PlayerPrefs.SetInt ("Car2", 1);
 					PlayerPrefs.SetInt ("ChosenCar", 2);
 				} 
@@ -403,8 +396,7 @@ public partial class MenuManager : MonoBehaviour {
 					Client.SendEventHit ("Car Buy", "Car3", string.Empty, 0);
 					lockImage.SetActive (false);
 					PlayPositive ();
-					int c = PlayerPrefs.GetInt ("Coin");
-					PlayerPrefs.SetInt ("Coin", c - 2000);
+					PlayerPrefs.SetInt ("Coin", PlayerPrefs.GetInt ("Coin") - 2000);
 					PlayerPrefs.SetInt ("Car3", 1);
 					PlayerPrefs.SetInt ("ChosenCar", 3);
 				} 
@@ -428,8 +420,7 @@ public partial class MenuManager : MonoBehaviour {
 					Client.SendEventHit ("Car Buy", "Car4", string.Empty, 0);
 					lockImage.SetActive (false);
 					PlayPositive ();
-					int c = PlayerPrefs.GetInt ("Coin");
-					PlayerPrefs.SetInt ("Coin", c - 3000);
+					PlayerPrefs.SetInt ("Coin", PlayerPrefs.GetInt ("Coin") - 3000);
 					PlayerPrefs.SetInt ("Car4", 1);
 					PlayerPrefs.SetInt ("ChosenCar", 4);
 				} 
@@ -453,8 +444,7 @@ public partial class MenuManager : MonoBehaviour {
 					Client.SendEventHit ("Car Buy", "Car5", string.Empty, 0);
 					lockImage.SetActive (false);
 					PlayPositive ();
-					int c = PlayerPrefs.GetInt ("Coin");
-					PlayerPrefs.SetInt ("Coin", c - 4000);
+					PlayerPrefs.SetInt ("Coin", PlayerPrefs.GetInt ("Coin") - 4000);
 					PlayerPrefs.SetInt ("Car5", 1);
 					PlayerPrefs.SetInt ("ChosenCar", 5);
 				} 
