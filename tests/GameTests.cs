@@ -64,7 +64,7 @@ public class GameTests
         else wheel.OnEndDrag(data);
     }
 
-    // ---- Jobs ----
+    // ---- Features ----
 
     [Fact]
     public void LevelStartBuildsTheLevelCarControlsCameraHudAndFadingTitle()

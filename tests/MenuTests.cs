@@ -23,7 +23,7 @@ public class MenuTests
         return Host.Reload();
     }
 
-    // ---- Jobs ----
+    // ---- Features ----
 
     [Fact]
     public void FirstLaunchSetsUpTheSave()
