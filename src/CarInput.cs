@@ -11,7 +11,6 @@ public class CarInput : MonoBehaviour
 	// Data bus channels
 	private const int InputChannel = 0;
 	private const int VehicleChannel = 1;
-	private const int ControlsChannel = 2;
 
 	// Slots in the input channel
 	private const int InputSteer = 0;
